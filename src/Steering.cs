@@ -154,15 +154,25 @@ public class Steering : MonoBehaviour
 
     private static bool steeringActive = false;
 
+    /// <summary>
+    /// Static so that getSliderMovment can read the throttle without an instance.
+    /// </summary>
+    static Steering throttle;
+
     public static float getSliderMovment()
     {
         float gear = 0;
+        if (throttle)
+        {
+            gear = throttle.getSliderValue();
+        }
         return gear;
     }
 
     void Start()
     {
         target = transform;
+        throttle = this;
         steering = GameObject.FindGameObjectWithTag("steering");
     }
 

@@ -1,0 +1,166 @@
+// Scene 1, the drive scene: jobs 20 to 24.
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DriveTests : Play
+{
+    Transform wheel;
+
+    public DriveTests()
+    {
+        Load(1);
+        wheel = Obj("Wheel").transform;
+    }
+
+    static void DragWheel(float dx)
+    {
+        Touch(1, 200, 200);
+        Frame();
+        Touch(1, 200 + dx, 200);
+        Frame();
+    }
+
+    static void Lift()
+    {
+        StandInEngine.LiftTouch(1);
+        Frame();
+    }
+
+    [Fact]
+    public void AFingerOnTheCentreTurnsTheWheelWhichTurnsBackWhenReleased()
+    {
+        DragWheel(30);
+        Assert.Equal(10f, wheel.eulerAngles.z, 2);
+        Assert.Equal(wheel.rotation.z, Steering.getHorizontalMovement());
+        Lift();
+        Assert.Equal(0f, Steering.getHorizontalMovement());
+        Frame(12);
+        Assert.Equal(0f, wheel.eulerAngles.z);
+    }
+
+    [Fact]
+    public void TheWheelTurnsBackAt60DegreesASecondAndSnapsAtZero()
+    {
+        DragWheel(-30);
+        Assert.Equal(350f, wheel.eulerAngles.z, 2);
+        Lift();
+        Assert.Equal(351f, wheel.eulerAngles.z, 2);
+        Frame(8);
+        Assert.Equal(359f, wheel.eulerAngles.z, 2);
+        Frame(2);
+        Assert.Equal(Quaternion.identity, wheel.rotation);
+
+        // A finger pressed off the centre does not turn it.
+        Touch(1, 900, 500);
+        Frame();
+        Touch(1, 960, 500);
+        Frame();
+        Assert.Equal(0f, wheel.eulerAngles.z);
+    }
+
+    [Fact]
+    public void ActivateSteeringTakesAFingerOverTheUiOnTheLeftHalfOnly()
+    {
+        var steering = Script<Steering>();
+        Touch(2, 1120, 300);
+        Frame();
+        wheel.rotation = Quaternion.Euler(0, 0, 20);
+        steering.activcateSteering();
+        Assert.Equal(0f, Steering.getHorizontalMovement());
+
+        Obj("Throttle").GetComponent<Slider>().rect = new Rect(300, 300, 50, 50);
+        Touch(3, 320, 320);
+        Frame();
+        wheel.rotation = Quaternion.Euler(0, 0, 20);
+        steering.activcateSteering();
+        Assert.Equal(wheel.rotation.z, Steering.getHorizontalMovement());
+    }
+
+    [Fact]
+    public void AfterEndDragTheThrottleGoesBackToZero()
+    {
+        var slider = Obj("Throttle").GetComponent<Slider>();
+        slider.value = 0.5f;
+        Assert.Equal(0.5f, Steering.getSliderMovment());
+        Script<Steering>().endDrag();
+        Frame();
+        Assert.Equal(0.5f - 2f / 60f, Steering.getSliderMovment(), 4);
+        Frame(15);
+        Assert.Equal(0f, slider.value);
+    }
+
+    [Fact]
+    public void TheThrottleNeverCrossesZero()
+    {
+        var slider = Obj("Throttle").GetComponent<Slider>();
+        slider.value = 0.3f;
+        Frame(5);
+        Assert.Equal(0.3f, slider.value);
+        foreach (float value in new[] { 0.05f, -0.05f })
+        {
+            slider.value = value;
+            Script<Steering>().endDrag();
+            Frame(2);
+            Assert.Equal(0f, slider.value);
+        }
+    }
+
+    static int TakeCoin()
+    {
+        Obj("BoatContaner").transform.position = new Vector3(0, 0, 20);
+        string log = Log(() => Frame(3));
+        Assert.Single(Regex.Matches(log, "Score: "));
+        return int.Parse(Regex.Match(log, @"Score: (\d+)").Groups[1].Value);
+    }
+
+    [Fact]
+    public void CoinsAreSpreadTurnAndAreTakenOnceForAPoint()
+    {
+        var coins = StandInEngine.Objects.Where(g => g.name == "Coin(Clone)").ToList();
+        Assert.Equal(Script<CoinGenerator>().NumberOfCoins, coins.Count);
+        Assert.All(coins, c => Assert.True(c.transform.position.x >= -200 && c.transform.position.x <= 500
+            && c.transform.position.z >= -200 && c.transform.position.z <= 600));
+        float turn = Obj("Coin").transform.eulerAngles.z;
+        Frame();
+        Assert.Equal(turn + 1f, Obj("Coin").transform.eulerAngles.z, 3);
+
+        int score = TakeCoin();
+        Assert.False(Shown("Coin"));
+        Load(1);
+        Assert.Equal(score + 1, TakeCoin());
+    }
+
+    [Fact]
+    public void MouseOrbitsTheCamerasAroundTheBoatWithPitchHeld()
+    {
+        StandInEngine.SetAxis("Mouse X", 9);
+        StandInEngine.SetAxis("Mouse Y", 100);
+        Frame();
+        Assert.Equal(Vector3.zero, Obj("Camera").transform.position);
+        StandInEngine.SetMouseButton(true);
+        Frame();
+        foreach (var camera in new[] { Obj("Camera").transform, Obj("TouchCamera").transform })
+        {
+            Assert.Equal(550f, Vector3.Distance(camera.position, Obj("BoatContaner").transform.position), 2);
+            Assert.Equal(new Vector3(50, 90, 0), camera.eulerAngles);
+        }
+        StandInEngine.SetAxis("Mouse Y", -100);
+        Frame();
+        Assert.Equal(340f, Obj("Camera").transform.eulerAngles.x, 2);
+    }
+
+    [Fact]
+    public void HittingTheIslandsLosesTheGameAndStartsAgainAtZero()
+    {
+        TakeCoin();
+        var boat = Obj("BoatContaner");
+        boat.transform.position = new Vector3(0, 0, 100);
+        Assert.Contains("Game lost", Log(() => Frame()));
+        Assert.True(boat == null);
+        Assert.Equal(Vector3.zero, Obj("BoatContaner").transform.position);
+        Assert.Equal(1, TakeCoin());
+    }
+}
