@@ -125,7 +125,7 @@ public static class Scenes
         preview.AddComponent<Image>();
         preview.AddComponent<ColorPickerController>().pickerGB = picker;
 
-        var logo = Make("Logo");
+        var logo = Make("Logo", ui);
         logo.AddComponent<SpriteRenderer>();
         logo.AddComponent<SpriteOutline>();
         var cube = Make("DragCube");

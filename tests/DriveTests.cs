@@ -66,6 +66,7 @@ public class DriveTests : Play
     {
         var steering = Script<Steering>();
         Touch(2, 1120, 300);
+        Touch(4, 500, 600);
         Frame();
         wheel.rotation = Quaternion.Euler(0, 0, 20);
         steering.activcateSteering();

@@ -133,13 +133,15 @@ public class TouchTests : Play
         Assert.True(view.fieldOfView <= 80f);
         Lift(1, 2);
 
-        view.fieldOfView = 20;
         orbit.Sensitivity = 0.005f;
         StandInEngine.SetAxis("Mouse ScrollWheel", 0.1f);
         Frame();
+        Assert.Equal(0.005f, orbit.Sensitivity);
+        view.fieldOfView = 20;
+        Frame();
         StandInEngine.SetAxis("Mouse ScrollWheel", 0);
         Pinch(240, 280);
-        Assert.Equal((20f, 0.005f), (view.fieldOfView, orbit.Sensitivity));
+        Assert.Equal(20f, view.fieldOfView);
     }
 
     [Fact]

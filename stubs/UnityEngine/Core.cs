@@ -255,8 +255,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for the scripts not yet started, the trigger entries, then Update and
-        /// LateUpdate, each script in execution order.
+        /// One frame: Start for the scripts not yet started, the trigger entries, the sliders under
+        /// the touches, then Update and LateUpdate, each script in execution order.
         /// </summary>
         public static void Step(float deltaTime)
         {
@@ -269,6 +269,13 @@ namespace UnityEngine
                 Send(script, "Start");
             }
             Triggers();
+            // The engine's UI: a touch on a slider sets its value (0 to 1) from the touch's height on it.
+            foreach (var touch in Input.touches)
+            {
+                var slider = objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<UI.Slider>())
+                    .LastOrDefault(s => s != null && s.rect.Contains(touch.position));
+                if (slider != null) slider.value = Mathf.Clamp((touch.position.y - slider.rect.y) / slider.rect.height, 0, 1);
+            }
             foreach (var script in scripts) Send(script, "Update");
             foreach (var script in scripts) Send(script, "LateUpdate");
         }
