@@ -24,7 +24,7 @@ while ((line = Console.ReadLine()) != null)
     {
         Commands.Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
     }
-    catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+    catch (Exception e)
     {
         Console.WriteLine("Cannot run that command: " + e.Message);
     }

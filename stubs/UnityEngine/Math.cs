@@ -119,7 +119,8 @@ namespace UnityEngine
         static float Wrap(float radians)
         {
             float degrees = radians * Mathf.Rad2Deg % 360f;
-            return degrees < 0 ? degrees + 360f : degrees;
+            degrees = degrees < 0 ? degrees + 360f : degrees;
+            return degrees >= 360f ? 0f : degrees;
         }
 
         /// <summary>The rotation whose forward (z) axis points along forward, with y kept up.</summary>
