@@ -218,9 +218,15 @@ namespace UnityEngine
 
         public static void RegisterScene(int buildIndex, Action build) { scenes[buildIndex] = build; }
 
+        /// <summary>The components of type T on the open scene's objects active in the hierarchy.</summary>
+        internal static IEnumerable<T> ActiveComponents<T>()
+        {
+            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>());
+        }
+
         internal static void Load(int buildIndex)
         {
-            foreach (var script in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var script in ActiveComponents<MonoBehaviour>().ToList())
             {
                 Send(script, "OnDisable");
             }
@@ -261,7 +267,7 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            var scripts = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
+            var scripts = ActiveComponents<MonoBehaviour>()
                 .OrderBy(s => s.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList();
             foreach (var script in scripts.Where(s => !s.started && !s.destroyed && s.gameObject.activeInHierarchy))
             {
@@ -272,8 +278,7 @@ namespace UnityEngine
             // The engine's UI: a touch on a slider sets its value (0 to 1) from the touch's height on it.
             foreach (var touch in Input.touches)
             {
-                var slider = objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<UI.Slider>())
-                    .LastOrDefault(s => s != null && s.rect.Contains(touch.position));
+                var slider = ActiveComponents<UI.Slider>().LastOrDefault(s => s.rect.Contains(touch.position));
                 if (slider != null) slider.value = Mathf.Clamp((touch.position.y - slider.rect.y) / slider.rect.height, 0, 1);
             }
             foreach (var script in scripts) Send(script, "Update");
@@ -283,7 +288,7 @@ namespace UnityEngine
         // Two active colliders that begin to overlap send OnTriggerEnter to each other's scripts.
         static void Triggers()
         {
-            var colliders = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
+            var colliders = ActiveComponents<Collider>().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {

@@ -120,7 +120,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             float nearest = maxDistance;
-            foreach (var collider in StandInEngine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()))
+            foreach (var collider in StandInEngine.ActiveComponents<Collider>())
             {
                 if (collider.Raycast(ray, out float distance) && distance <= nearest)
                 {
