@@ -97,7 +97,8 @@ static class Commands
         object[] args = parameters.Length == 0 ? new object[0] : new[] { Argument(argument, parameters[0].ParameterType) };
         try
         {
-            method.Invoke(instance, args);
+            object result = method.Invoke(instance, args);
+            if (method.ReturnType != typeof(void)) Console.WriteLine(result);
         }
         catch (TargetInvocationException e)
         {
