@@ -13,6 +13,7 @@ public static class Scenes
     {
         StandInEngine.RegisterScene(0, Configurator);
         StandInEngine.RegisterScene(1, Drive);
+        StandInEngine.RegisterPrefab("Coin", Coin);
     }
 
     static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")
@@ -133,6 +134,14 @@ public static class Scenes
         cube.AddComponent<SimpleDrag>();
     }
 
+    /// <summary>The Coin prefab's parts, which CoinGenerator copies; the scene's own coin has them too.</summary>
+    static void Coin(GameObject coin)
+    {
+        coin.AddComponent<Collider>();
+        coin.AddComponent<TakeCoin>();
+        coin.AddComponent<RotateCoin>();
+    }
+
     /// <summary>Scene 1, the drive scene.</summary>
     static void Drive()
     {
@@ -146,9 +155,7 @@ public static class Scenes
         Make("CoinGenerator").AddComponent<CoinGenerator>();
         var coin = Make("Coin");
         coin.transform.position = new Vector3(0, 0, 20);
-        coin.AddComponent<Collider>();
-        coin.AddComponent<TakeCoin>();
-        coin.AddComponent<RotateCoin>();
+        Coin(coin);
         var boat = Make("BoatContaner");
         boat.AddComponent<Collider>().size = new Vector3(2, 2, 4);
         boat.AddComponent<BoatCollision>();

@@ -109,9 +109,16 @@ public class DriveTests : Play
         }
     }
 
-    static int TakeCoin()
+    // Moves the boat onto a coin (the scene's own one by default) and gives the score it logs.
+    static int TakeCoin(Vector3? at = null)
     {
-        Obj("BoatContaner").transform.position = new Vector3(0, 0, 20);
+        // Generated coins land at random: those on the scene coin's spot are put out of the way.
+        foreach (var clone in StandInEngine.Objects.Where(g => at == null && g.name == "Coin(Clone)"
+            && Vector3.Distance(g.transform.position, new Vector3(0, 0, 20)) < 5))
+        {
+            clone.SetActive(false);
+        }
+        Obj("BoatContaner").transform.position = at ?? new Vector3(0, 0, 20);
         string log = Log(() => Frame(3));
         Assert.Single(Regex.Matches(log, "Score: "));
         return int.Parse(Regex.Match(log, @"Score: (\d+)").Groups[1].Value);
@@ -124,14 +131,21 @@ public class DriveTests : Play
         Assert.Equal(Script<CoinGenerator>().NumberOfCoins, coins.Count);
         Assert.All(coins, c => Assert.True(c.transform.position.x >= -200 && c.transform.position.x <= 500
             && c.transform.position.z >= -200 && c.transform.position.z <= 600));
-        float turn = Obj("Coin").transform.eulerAngles.z;
+        // A generated coin that the boat reaches alone: no other collider within 20.
+        var coin = coins.First(c => StandInEngine.Objects.All(o => o == c || o.name == "BoatContaner"
+            || o.GetComponent<Collider>() == null || Vector3.Distance(o.transform.position, c.transform.position) > 20));
+        float turn = coin.transform.eulerAngles.z;
         Frame();
-        Assert.Equal(turn + 1f, Obj("Coin").transform.eulerAngles.z, 3);
+        Assert.Equal(turn + coin.GetComponent<RotateCoin>().roationSpeed * 0.02f, coin.transform.eulerAngles.z, 3);
 
         int score = TakeCoin();
-        Assert.False(Shown("Coin"));
-        Load(1);
-        Assert.Equal(score + 1, TakeCoin());
+        Assert.Equal(score + 1, TakeCoin(coin.transform.position));
+        Assert.False(coin.activeInHierarchy);
+        var boat = Obj("BoatContaner").transform;
+        boat.position += new Vector3(0, 0, 10);
+        Frame();
+        boat.position = coin.transform.position;
+        Assert.DoesNotContain("Score: ", Log(() => Frame()));
     }
 
     [Fact]

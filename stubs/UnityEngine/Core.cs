@@ -210,6 +210,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static int sceneIndex;
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
+        internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
@@ -217,6 +218,14 @@ namespace UnityEngine
         public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 
         public static void RegisterScene(int buildIndex, Action build) { scenes[buildIndex] = build; }
+
+        /// <summary>A prefab, an asset outside the scenes, that Resources.Load gives by its name.</summary>
+        public static void RegisterPrefab(string name, Action<GameObject> build)
+        {
+            var prefab = new GameObject(name, false);
+            build(prefab);
+            prefabs[name] = prefab;
+        }
 
         /// <summary>The components of type T on the open scene's objects active in the hierarchy.</summary>
         internal static IEnumerable<T> ActiveComponents<T>()

@@ -141,8 +141,8 @@ namespace UnityEngine
     public class AudioSource : Component { }
 
     /// <summary>
-    /// Loads the placeholders that src/Resources/ ships beside the build output, by exact name: a
-    /// .mat file is a Material, a .png a Sprite, a .prefab a GameObject outside the scene.
+    /// Loads a prefab that the start registers, else the placeholders that src/Resources/ ships
+    /// beside the build output, by exact name: a .mat file is a Material, a .png a Sprite.
     /// </summary>
     public static class Resources
     {
@@ -154,6 +154,7 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
+            if (StandInEngine.prefabs.TryGetValue(path, out var prefab) && systemTypeInstance.IsInstanceOfType(prefab)) return prefab;
             string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
             foreach (string file in Directory.Exists(folder) ? Directory.GetFiles(folder, path + ".*") : new string[0])
             {
@@ -163,7 +164,6 @@ namespace UnityEngine
                     {
                         case ".mat": asset = new Material(); break;
                         case ".png": asset = new Sprite(); break;
-                        case ".prefab": asset = new GameObject(path, false); break;
                     }
                     if (asset is null) continue;
                     asset.name = path;
