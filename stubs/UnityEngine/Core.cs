@@ -114,16 +114,11 @@ namespace UnityEngine
             return new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Subtree()));
         }
 
-        static IEnumerable<GameObject> Active
-        {
-            get { return StandInEngine.objects.Where(g => !g.destroyed && g.activeInHierarchy); }
-        }
+        public static GameObject Find(string name) { return StandInEngine.ActiveObjects.FirstOrDefault(g => g.name == name); }
 
-        public static GameObject Find(string name) { return Active.FirstOrDefault(g => g.name == name); }
+        public static GameObject FindGameObjectWithTag(string tag) { return StandInEngine.ActiveObjects.FirstOrDefault(g => g.tag == tag); }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return Active.FirstOrDefault(g => g.tag == tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Active.Where(g => g.tag == tag).ToArray(); }
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return StandInEngine.ActiveObjects.Where(g => g.tag == tag).ToArray(); }
     }
 
     public class Component : Object
@@ -227,10 +222,13 @@ namespace UnityEngine
             prefabs[name] = prefab;
         }
 
+        /// <summary>The open scene's objects active in the hierarchy.</summary>
+        internal static IEnumerable<GameObject> ActiveObjects { get { return objects.Where(g => g.activeInHierarchy); } }
+
         /// <summary>The components of type T on the open scene's objects active in the hierarchy.</summary>
         internal static IEnumerable<T> ActiveComponents<T>()
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>());
+            return ActiveObjects.SelectMany(g => g.components.OfType<T>());
         }
 
         internal static void Load(int buildIndex)

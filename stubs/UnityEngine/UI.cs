@@ -41,7 +41,7 @@ namespace UnityEngine.EventSystems
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
-            raycastResults.AddRange(StandInEngine.objects.Where(g => g.activeInHierarchy).Reverse()
+            raycastResults.AddRange(StandInEngine.ActiveObjects.Reverse()
                 .Where(g => g.components.OfType<UIBehaviour>().Any(e => e.rect.Contains(eventData.position)))
                 .Select(g => new RaycastResult { gameObject = g }));
         }
