@@ -23,19 +23,13 @@ public class DriveTests : Play
         Frame();
     }
 
-    static void Lift()
-    {
-        StandInEngine.LiftTouch(1);
-        Frame();
-    }
-
     [Fact]
     public void AFingerOnTheCentreTurnsTheWheelWhichTurnsBackWhenReleased()
     {
         DragWheel(30);
         Assert.Equal(10f, wheel.eulerAngles.z, 2);
         Assert.Equal(wheel.rotation.z, Steering.getHorizontalMovement());
-        Lift();
+        Lift(1);
         Assert.Equal(0f, Steering.getHorizontalMovement());
         Frame(12);
         Assert.Equal(0f, wheel.eulerAngles.z);
@@ -46,7 +40,7 @@ public class DriveTests : Play
     {
         DragWheel(-30);
         Assert.Equal(350f, wheel.eulerAngles.z, 2);
-        Lift();
+        Lift(1);
         Assert.Equal(351f, wheel.eulerAngles.z, 2);
         Frame(8);
         Assert.Equal(359f, wheel.eulerAngles.z, 2);

@@ -48,6 +48,13 @@ public abstract class Play
 
     protected static void Touch(int id, float x, float y) { StandInEngine.SetTouch(id, new Vector2(x, y)); }
 
+    /// <summary>Lifts the fingers, then runs a frame.</summary>
+    protected static void Lift(params int[] ids)
+    {
+        foreach (int id in ids) StandInEngine.LiftTouch(id);
+        Frame();
+    }
+
     /// <summary>What the action logs on standard output.</summary>
     protected static string Log(Action action)
     {

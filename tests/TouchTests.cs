@@ -36,12 +36,6 @@ public class TouchTests : Play
         }
     }
 
-    static void Lift(params int[] ids)
-    {
-        foreach (int id in ids) StandInEngine.LiftTouch(id);
-        Frame();
-    }
-
     [Fact]
     public void OneFingerDragOrbitsTheCameraAtItsDistance()
     {
