@@ -103,8 +103,6 @@ public static class Scenes
         {
             Part("Engine " + (i + 1), engineTags[i], -5);
         }
-        // The scene keeps the fourth engine switched off; toggleEngine never shows it.
-        GameObject.Find("Engine 4").SetActive(false);
 
         var mainCamera = Make("Main Camera", null, "MainCamera");
         mainCamera.transform.position = new Vector3(0, 1.4f, 40);

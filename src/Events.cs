@@ -154,6 +154,8 @@ public class Events : MonoBehaviour {
         uiContainer = GameObject.Find("uiContainer");
 
         toggleSpoilers(1);
+        // Spoiler one is only shown here, no spoiler section is open, so back starts at the top menu.
+        currentSpolierSection = 0;
         toggleEngine(1);
     }
 
@@ -453,13 +455,14 @@ public class Events : MonoBehaviour {
     }
 
     /// <summary>
-    /// Closes the quote popup first, so the back handler takes its top-menu branch.
+    /// Goes back while the quote popup is still marked open, so the back handler takes its top-menu
+    /// branch, then closes the popup.
     /// </summary>
     public void btnCancel_click()
     {
+        btnSelectedText_click();
         popQUOTE.SetActive(false);
         popQUOTEOpended = false;
-        btnSelectedText_click();
     }
     public void btnFacebook_click()
     {
@@ -572,7 +575,7 @@ public class Events : MonoBehaviour {
 
         // Static references outlive a scene load. Unity's == null is true for destroyed objects,
         // so after a scene change this finds the engines of the new scene again.
-        if (engineOne == null || engineTwo == null || engineThree == null || engineFive==null)
+        if (engineOne == null || engineTwo == null || engineThree == null || engineFour == null || engineFive==null)
         {
             intailizeEngines();
         }
@@ -580,9 +583,10 @@ public class Events : MonoBehaviour {
         engineOne.SetActive(false);
         engineTwo.SetActive(false);
         engineThree.SetActive(false);
+        engineFour.SetActive(false);
         engineFive.SetActive(false);
 
-        // 0 and 4 only hide the engines above, so no listed engine is shown afterwards.
+        // 0 only hides the engines above, so no engine is shown afterwards.
         switch (EngineNumber)
         {
             case 0:
@@ -597,6 +601,7 @@ public class Events : MonoBehaviour {
                 engineThree.SetActive(true);
                 break;
             case 4:
+                engineFour.SetActive(true);
                 break;
             case 5:
                 engineFive.SetActive(true);

@@ -340,7 +340,7 @@ public class FloatColors : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unmatched names leave both values null, so a null HullColor and a null material are sent
+	/// Unmatched names leave both values null, so a null BoatSpoiler and a null material are sent
 	/// with index 1.
 	/// </summary>
 	public void addSpolierOneColor(GameObject colorGB) {
@@ -359,9 +359,9 @@ public class FloatColors : MonoBehaviour {
 			spolierMaterial=Resources.Load ("Metal - Black", typeof (Material)) as Material;
 			key = "Black";
 		}
-		// Writes HullColor rather than BoatSpoiler, so this overwrites the hull key stored by
-		// addHullColor.
-		BoatDefaultSettings.settings.HullColor = key;
+		// The spoiler's colour key goes to BoatSpoiler, as for spoiler three, so the hull key
+		// stored by addHullColor stays.
+		BoatDefaultSettings.settings.BoatSpoiler = key;
         Events.spolierColour_selected(spolierMaterial, 1);
 	}
 
@@ -381,7 +381,7 @@ public class FloatColors : MonoBehaviour {
 			spolierMaterial = Resources.Load("Metal - Black", typeof(Material)) as Material;
 			key = "Black";
 		}
-		BoatDefaultSettings.settings.HullColor = key;
+		BoatDefaultSettings.settings.BoatSpoiler = key;
         Events.spolierColour_selected(spolierMaterial, 2);
 	}
 

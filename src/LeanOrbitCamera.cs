@@ -132,9 +132,9 @@ public class LeanOrbitCamera : MonoBehaviour
                     Debug.Log("Front Side Values - x:" + a + " z:" + c);
                     x = lookAtPos.x + (fingers.x * -1 * Sensitivity);
                 }
-                else if (transform.eulerAngles.y > 290 && transform.eulerAngles.y < 345)
+                else if (transform.eulerAngles.y > 290 && transform.eulerAngles.y < 360)
                 {
-                    x = lookAtPos.x + (fingers.x * -1);
+                    x = lookAtPos.x + (fingers.x * -1 * Sensitivity);
                     Debug.Log("Back Side - x:" + a + " z:" + c);
                 }
                 else if (transform.eulerAngles.y > 1 && transform.eulerAngles.y < 300)
@@ -210,9 +210,8 @@ public class LeanOrbitCamera : MonoBehaviour
         {
             if (startTimer == true)
             {
-                // Counts down by the fixed timestep once per rendered frame. With a 0.02 step at
-                // 60 fps, one second of play removes 1.2.
-                this.timerTimeLeft -= Time.fixedDeltaTime;
+                // Counts down by the frame's time, so the timer runs in seconds at any frame rate.
+                this.timerTimeLeft -= Time.deltaTime;
 
                 if (normalMovement)
                 {
@@ -252,12 +251,13 @@ public class LeanOrbitCamera : MonoBehaviour
                 transform.position = lookAtPos + rotation * position;
             }
 
+            float currentSmoothTime = smoothTime;
             if (normalMovement == false)
             {
-                smoothTime -= 0.5f;
+                currentSmoothTime -= 0.5f;
             }
 
-            transform.position = Vector3.SmoothDamp(transform.position, lookAtPos + rotation * position, ref velocity, smoothTime);
+            transform.position = Vector3.SmoothDamp(transform.position, lookAtPos + rotation * position, ref velocity, currentSmoothTime);
 
             transform.LookAt(lookAtPos);
         }

@@ -96,7 +96,7 @@ public class LeanZoom : MonoBehaviour
                 Camera.main.fieldOfView += scale;
                 increaseLeanSensitivity();
             }
-            else if(Camera.main.fieldOfView > minZoom)
+            else if(scale > 1 && Camera.main.fieldOfView > minZoom)
             {
                 Camera.main.fieldOfView -= scale;
                 decreaseLeanSensitivity();

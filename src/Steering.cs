@@ -47,8 +47,8 @@ public class Steering : MonoBehaviour
                 Vector3 temp = new Vector3(0, 0, combineTouch(value));
                 steering.transform.Rotate(0, 0, temp.z);
 
-                // The side recorded here decides which way Update turns the wheel back.
-                if (value.x > 0)
+                // The wheel's side recorded here decides which way Update turns the wheel back.
+                if (steering.transform.rotation.z > 0)
                 {
                     steeringDir = SteeringDirection.Left;
                 }

@@ -76,8 +76,13 @@ public class ConfiguratorTests : Play
     [Fact]
     public void BackTakesItsThreeBranchesAsWritten()
     {
-        // Start chose spoiler one, so a spoiler section is open: back leads to the spoiler list.
+        // Start shows spoiler one but opens no spoiler section: back leads to the top menu.
         events.btnHull_click();
+        events.btnSelectedText_click();
+        AssertTopMenu();
+
+        // A spoiler's colours open: back leads to the spoiler list.
+        events.txtSpoilerOne_click();
         events.btnSelectedText_click();
         Assert.Equal(new[] { "SpolierSelected" }, Panels.Where(Shown));
         Assert.Equal(0, Events.currentSpolierSection);
@@ -119,8 +124,8 @@ public class ConfiguratorTests : Play
     [Fact]
     public void CancelAndEmailOkCloseTheirPopupsAndGoBackToTheTopMenu()
     {
-        // Back once closes the spoiler section that Start opened.
-        events.btnSelectedText_click();
+        // Cancel goes to the top menu even while a spoiler section is open.
+        events.txtSpoilerOne_click();
         events.btnQuote_click();
         Assert.True(Shown("popQUOTE"));
         events.btnCancel_click();
@@ -164,6 +169,8 @@ public class ConfiguratorTests : Play
     [Fact]
     public void ChoosingAnEngineShowsOnlyThatEngine()
     {
+        events.txtEngineFour_click();
+        Assert.Equal(new[] { "Engine 4" }, Enumerable.Range(1, 5).Select(i => "Engine " + i).Where(Shown));
         events.txtEngineThree_click();
         Assert.Equal(new[] { "Engine 3" }, Enumerable.Range(1, 5).Select(i => "Engine " + i).Where(Shown));
     }
@@ -248,11 +255,12 @@ public class ConfiguratorTests : Play
     [Fact]
     public void SpoilerColoursPaintTheSpoilerAndForOneAndTwoTheMetal()
     {
+        colors.addHullColor(Obj("ColorHullGray"));
         colors.addSpolierOneColor(Obj("ColorBlack"));
-        Assert.Equal(("Metal - Black", "Metal - Black", "Black"), (Mat("MET metal spoiler 1"), Mat("Rail"), Settings.HullColor));
+        Assert.Equal(("Metal - Black", "Metal - Black", "Black"), (Mat("MET metal spoiler 1"), Mat("Rail"), Settings.BoatSpoiler));
         Events.toggleSpoilers(2);
         colors.addSpolierTwoColor(Obj("ColorStainlessSteel"));
-        Assert.Equal(("MirrorMaterial", "Stainless Steel"), (Mat("Spoiler 2"), Settings.HullColor));
+        Assert.Equal(("MirrorMaterial", "Stainless Steel", "Grey"), (Mat("Spoiler 2"), Settings.BoatSpoiler, Settings.HullColor));
         Events.toggleSpoilers(3);
         colors.addSpolierOneColor(Obj("ColorBlack"));
         colors.addSpolierThreeColor(Obj("ColorHullRealBlack"));

@@ -68,14 +68,26 @@ public class TouchTests : Play
         Assert.False(Shown("uiContainer"));
         Lift(1, 2, 3);
 
-        // The timer counts 0.02 a frame from 5 and ends at 0.5: rotation waits about 225 frames.
-        Frame(100);
+        // The timer counts a frame's time from 5 and ends at 0.5: rotation waits 270 frames.
+        Frame(250);
         Drag(40, 0, 1);
         Lift(1);
         Assert.Equal(0f, orbit.Yaw);
-        Frame(150);
+        Frame(20);
         Drag(40, 0, 1);
         Assert.Equal(10f, orbit.Yaw);
+        Assert.Equal(0.3f, orbit.smoothTime);
+    }
+
+    [Fact]
+    public void ThreeFingerDragPansSidewaysFacingTheBackRange()
+    {
+        orbit.Yaw = 170;
+        Frame(120);
+        Assert.Equal(350f, camera.eulerAngles.y, 1);
+        float before = camera.position.x;
+        Drag(40, 0, 1, 2, 3);
+        Assert.True(camera.position.x < before - 1);
     }
 
     [Fact]
@@ -124,7 +136,7 @@ public class TouchTests : Play
         Assert.Equal((80f, 0.3f), (view.fieldOfView, orbit.Sensitivity));
         StandInEngine.SetAxis("Mouse ScrollWheel", 0);
         Pinch(280, 240);
-        Assert.True(view.fieldOfView <= 80f);
+        Assert.Equal((80f, 0.3f), (view.fieldOfView, orbit.Sensitivity));
         Lift(1, 2);
 
         orbit.Sensitivity = 0.005f;
