@@ -9,8 +9,7 @@ public class RotateCoin : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Uses the fixed timestep inside Update, so the spin scales with frame rate. For example,
-        // 50 × 0.02 = 1 degree per frame.
-        transform.Rotate(new Vector3(0, 0, roationSpeed * Time.fixedDeltaTime));
+        // Turns by the frame's time, so roationSpeed is degrees per second at any frame rate.
+        transform.Rotate(new Vector3(0, 0, roationSpeed * Time.deltaTime));
 	}
 }

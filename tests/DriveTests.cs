@@ -130,7 +130,7 @@ public class DriveTests : Play
             || o.GetComponent<Collider>() == null || Vector3.Distance(o.transform.position, c.transform.position) > 20));
         float turn = coin.transform.eulerAngles.z;
         Frame();
-        Assert.Equal(turn + coin.GetComponent<RotateCoin>().roationSpeed * 0.02f, coin.transform.eulerAngles.z, 3);
+        Assert.Equal(turn + coin.GetComponent<RotateCoin>().roationSpeed * Time.deltaTime, coin.transform.eulerAngles.z, 3);
 
         int score = TakeCoin();
         Assert.Equal(score + 1, TakeCoin(coin.transform.position));
