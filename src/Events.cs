@@ -798,8 +798,8 @@ public class Events : MonoBehaviour {
     /// </summary>
     public void btnNextBoat()
     {
-        int nextIndex = SceneManager.GetActiveScene().buildIndex;
-        if (nextIndex < numbersOfScences)
+        int currentIndex = SceneManager.GetActiveScene().buildIndex;
+        if (currentIndex < numbersOfScences)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }
@@ -809,8 +809,8 @@ public class Events : MonoBehaviour {
     /// </summary>
     public void btnPreviousBoat()
     {
-        int nextIndex = SceneManager.GetActiveScene().buildIndex;
-        if (nextIndex > 0)
+        int currentIndex = SceneManager.GetActiveScene().buildIndex;
+        if (currentIndex > 0)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
         }

@@ -115,8 +115,8 @@ public class LeanOrbitCamera : MonoBehaviour
 
             if (gameObjectBoat && panOn)
             {
-                float a = transform.position.x;
-                float c = transform.position.z;
+                float cameraX = transform.position.x;
+                float cameraZ = transform.position.z;
 
                 // eulerAngles.y lies in [0, 360). The ranges are tested in order, and the first
                 // match decides whether the horizontal finger delta moves the look-at point along
@@ -125,22 +125,22 @@ public class LeanOrbitCamera : MonoBehaviour
                 {
                     z = lookAtPos.z + (fingers.x * -1 * Sensitivity);
 
-                    Debug.Log("Left Side Value - x:" + a);
+                    Debug.Log("Left Side Value - x:" + cameraX);
                 }
                 else if (transform.eulerAngles.y > -170 && transform.eulerAngles.y < 180)
                 {
-                    Debug.Log("Front Side Values - x:" + a + " z:" + c);
+                    Debug.Log("Front Side Values - x:" + cameraX + " z:" + cameraZ);
                     x = lookAtPos.x + (fingers.x * -1 * Sensitivity);
                 }
                 else if (transform.eulerAngles.y > 290 && transform.eulerAngles.y < 360)
                 {
                     x = lookAtPos.x + (fingers.x * -1 * Sensitivity);
-                    Debug.Log("Back Side - x:" + a + " z:" + c);
+                    Debug.Log("Back Side - x:" + cameraX + " z:" + cameraZ);
                 }
                 else if (transform.eulerAngles.y > 1 && transform.eulerAngles.y < 300)
                 {
                     z = lookAtPos.z + (fingers.x * Sensitivity);
-                    Debug.Log("Right Side - x:" + a);
+                    Debug.Log("Right Side - x:" + cameraX);
                 }
 
                 // Vertical finger movement always changes the look-at height, whatever the
@@ -157,11 +157,11 @@ public class LeanOrbitCamera : MonoBehaviour
                     // pan gesture, and only while the UI is visible.
                     if (normalMovement)
                     {
-                        Events star = canvas.GetComponent<Events>();
+                        Events events = canvas.GetComponent<Events>();
 
-                        if (star.uiVisible)
+                        if (events.uiVisible)
                         {
-                            star.btnEye_click();
+                            events.btnEye_click();
                         }
                     }
                 }

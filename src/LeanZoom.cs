@@ -161,14 +161,14 @@ public class LeanZoom : MonoBehaviour
     {
         float sensitvity = 0f;
 
-        LeanOrbitCamera component1 = this.GetComponent<LeanOrbitCamera>();
+        LeanOrbitCamera orbitCamera = this.GetComponent<LeanOrbitCamera>();
 
-        if (component1 != null)
+        if (orbitCamera != null)
         {
-            if(component1.Sensitivity < 0.25)
+            if(orbitCamera.Sensitivity < 0.25)
             {
-                component1.Sensitivity += this.SensitivyIncreaseDecrease;
-                sensitvity = component1.Sensitivity;
+                orbitCamera.Sensitivity += this.SensitivyIncreaseDecrease;
+                sensitvity = orbitCamera.Sensitivity;
             }
         }
         else
@@ -184,14 +184,14 @@ public class LeanZoom : MonoBehaviour
     {
         float sensitvity = 0f;
 
-        LeanOrbitCamera component = this.GetComponent<LeanOrbitCamera>();
+        LeanOrbitCamera orbitCamera = this.GetComponent<LeanOrbitCamera>();
  
-        if (component != null)
+        if (orbitCamera != null)
         {
-            if (component.Sensitivity > 0.009f)
+            if (orbitCamera.Sensitivity > 0.009f)
             {
-                component.Sensitivity -= this.SensitivyIncreaseDecrease;
-                sensitvity = component.Sensitivity;
+                orbitCamera.Sensitivity -= this.SensitivyIncreaseDecrease;
+                sensitvity = orbitCamera.Sensitivity;
             }
         }
         else

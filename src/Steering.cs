@@ -66,15 +66,15 @@ public class Steering : MonoBehaviour
     /// </summary>
     protected float combineTouch(Vector2 value)
     {
-        float temp = 0;
+        float angle = 0;
 
         if (value.x != 0 || value.y != 0)
         {
             int speedMutiplyer = 20;
-            temp = (value.x + value.y) * Time.deltaTime * speedMutiplyer;
+            angle = (value.x + value.y) * Time.deltaTime * speedMutiplyer;
         }
 
-        return temp;
+        return angle;
     }
 
     /// <summary>
@@ -83,14 +83,14 @@ public class Steering : MonoBehaviour
     /// </summary>
     public static float getHorizontalMovement()
     {
-        float temp = 0;
+        float movement = 0;
 
         if (steering != null && draggingFinger != null)
         {
-            temp = steering.transform.rotation.z;
+            movement = steering.transform.rotation.z;
         }
 
-        return temp;
+        return movement;
     }
 
     protected virtual void OnEnable()
