@@ -1,6 +1,5 @@
 using System.IO;
 using System.Net;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -212,7 +211,6 @@ public class Events : MonoBehaviour {
     {
         popEmailOK.SetActive(true);
         popEmailOKOpended = true;
-        GameObject txt = GameObject.Find("PopErrorText");
     }
     public void openPopQUOUTE()
     {
@@ -273,8 +271,7 @@ public class Events : MonoBehaviour {
 
         using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
         {
-            var result = streamReader.ReadToEnd();
-            return result;
+            return streamReader.ReadToEnd();
         }
     }
 
@@ -328,8 +325,7 @@ public class Events : MonoBehaviour {
     /// Loads "MirrorMaterial" from Resources and puts it on every object tagged "Metal".
     /// </summary>
     private static void resetMetalsToDefualtMat(){
-        string mirrorMat = "MirrorMaterial";
-        Material material = (Material)Resources.Load(mirrorMat, typeof(Material));
+        Material material = (Material)Resources.Load("MirrorMaterial", typeof(Material));
         GameObject[] metals = GameObject.FindGameObjectsWithTag("Metal");
         foreach (var goMetal in metals)
         {
@@ -763,13 +759,12 @@ public class Events : MonoBehaviour {
         string email = getSubmitEmail();
         if (email!=null)
         {
-            JSONArray quoteData = new JSONArray();
             try
             {
                 BoatDefaultSettings.settings.ClientEmail = email;
                string json = JsonUtility.ToJson(BoatDefaultSettings.settings);
                 print(serverURL+"/getQuote");
-                print(json.ToString());
+                print(json);
                 string response = sendJSON(serverURL+"/getQuote", json);
                 print(response);
                 // Only the exact reply "1" counts as success. Any other body, including an empty
@@ -822,7 +817,6 @@ public class Events : MonoBehaviour {
     /// </summary>
     public static void imgColor_click(Material mat)
     {
-        Color selectedColor = FloatColors.selectedColor;
         GameObject[] floats = GameObject.FindGameObjectsWithTag("BoatFloat");
         foreach (var item in floats)
         {
@@ -839,13 +833,9 @@ public class Events : MonoBehaviour {
    /// otherwise FindGameObjectsWithTag throws. With no section chosen, nothing is painted.
    /// </summary>
    public static void themeColour_selected(Material pillowMat, Material themeMat) {
-        Color selectedColor = FloatColors.selectedColor;
-      
-        
         if (currentThemeSection !=null)
         {
-            GameObject[] goList = null;
-            goList =GameObject.FindGameObjectsWithTag(currentThemeSection);
+            GameObject[] goList = GameObject.FindGameObjectsWithTag(currentThemeSection);
             foreach (var item in goList)
             {
                     item.GetComponent<MeshRenderer>().material = themeMat;
@@ -932,8 +922,7 @@ public class Events : MonoBehaviour {
             {
                 item.GetComponent<MeshRenderer>().material = selectedMaterial;
             }
-            GameObject[] metals = null;
-            metals = GameObject.FindGameObjectsWithTag("Metal");
+            GameObject[] metals = GameObject.FindGameObjectsWithTag("Metal");
             // Spoiler three leaves the "Metal" objects alone, so they keep the mirror material set
             // by toggleSpoilers.
             if (spolierColor!=3) { 

@@ -109,7 +109,7 @@ public class LeanZoom : MonoBehaviour
     {
         var mouse = Input.GetAxis("Mouse ScrollWheel");
 
-        if (mouse < -0)
+        if (mouse < 0)
         {
             Debug.Log("Zoomed out");
             if (mouse <= minZoom && Camera.main.fieldOfView < maxZoom)

@@ -44,8 +44,7 @@ public class Steering : MonoBehaviour
             {
                 Debug.Log(value);
 
-                Vector3 temp = new Vector3(0, 0, combineTouch(value));
-                steering.transform.Rotate(0, 0, temp.z);
+                steering.transform.Rotate(0, 0, combineTouch(value));
 
                 // The wheel's side recorded here decides which way Update turns the wheel back.
                 if (steering.transform.rotation.z > 0)
