@@ -6,7 +6,7 @@ using UnityEngine;
 public class SimpleDrag : MonoBehaviour
 {
     [Tooltip("This stores the layers we want the raycast to hit (make sure this GameObject's layer is included!)")]
-    public LayerMask LayerMask = -5;
+    public LayerMask LayerMask = Physics.DefaultRaycastLayers;
 
     // Private variables
     Lean.Touch.LeanFinger draggingFinger;

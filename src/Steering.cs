@@ -19,7 +19,7 @@ public class Steering : MonoBehaviour
 
     // This stores the layers we want the raycast to hit (make sure this GameObject's layer is included!)
     [Tooltip("This stores the layers we want the raycast to hit (make sure this GameObject's layer is included!)")]
-    public LayerMask LayerMask = -5;
+    public LayerMask LayerMask = Physics.DefaultRaycastLayers;
 
     // Private variables
     static LeanFinger draggingFinger;

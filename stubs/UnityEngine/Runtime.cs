@@ -114,6 +114,9 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>Every layer but Ignore Raycast.</summary>
+        public const int DefaultRaycastLayers = -5;
+
         /// <summary>The nearest active collider on the ray; the stand-in has no layers, so the mask is not read.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
