@@ -334,7 +334,7 @@ public class Events : MonoBehaviour {
     }
 
     /// <summary>
-    /// Rule: at most one selection panel is open at a time. Every flag is cleared first, the switch
+    /// At most one selection panel is open at a time. Every flag is cleared first, the switch
     /// sets one, and each panel is then synced to its flag. An unknown section name leaves all
     /// panels closed.
     /// </summary>
@@ -467,7 +467,7 @@ public class Events : MonoBehaviour {
     }
 
     /// <summary>
-    /// Rule: each panel's flag and its active state are set together, so the flags mirror what is
+    /// Each panel's flag and its active state are set together, so the flags mirror what is
     /// shown.
     /// </summary>
     void toogleSelects(bool show)
@@ -660,8 +660,8 @@ public class Events : MonoBehaviour {
     }
 
     /// <summary>
-    /// Order: highlight, then show the model (which also resets metal), then open its colour list,
-    /// then record the choice in the settings that get submitted.
+    /// Highlights the option, shows the model (which also resets metal), opens its colour list, then
+    /// records the choice in the settings that get submitted.
     /// </summary>
     public void txtSpoilerOne_click() {
         highlightSpolierMenuSelction(1);
@@ -751,8 +751,8 @@ public class Events : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Flow: check the e-mail, store it in the shared settings, serialise the settings with
-    /// JsonUtility, then POST them. Only fields JsonUtility can serialise reach the server.
+    /// Checks the e-mail, stores it in the shared settings, serialises the settings with
+    /// JsonUtility, then POSTs them. Only fields JsonUtility can serialise reach the server.
     /// </summary>
     public void btnSubmitClick()
     {
@@ -788,7 +788,7 @@ public class Events : MonoBehaviour {
     }
 
     /// <summary>
-    /// Example: from build index 0, scene 1 loads. From index 1 nothing happens, because 1 &lt; 1
+    /// From build index 0, scene 1 loads. From index 1 nothing happens, because 1 &lt; 1
     /// is false.
     /// </summary>
     public void btnNextBoat()

@@ -1,4 +1,4 @@
-// Scene 0, the configurator: jobs 1 to 14 through the scripts as the UI calls them.
+// Scene 0, the configurator, through the scripts as the UI calls them.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Scene 1, the drive scene: jobs 20 to 24.
+// Scene 1, the drive scene: wheel, throttle, coins and islands.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 10: a quote request, against a listener of the test's own on a free loopback port.
+// The quote request, against a listener of the test's own on a free loopback port.
 using System;
 using System.IO;
 using System.Net;

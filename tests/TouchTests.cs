@@ -1,4 +1,4 @@
-// Scene 0's touch and camera scripts (jobs 15 to 19), driven through touches on the stand-in.
+// Scene 0's touch and camera scripts, driven through touches on the stand-in.
 using System.Linq;
 using Lean.Touch;
 using UnityEngine;
