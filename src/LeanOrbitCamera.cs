@@ -90,12 +90,12 @@ public class LeanOrbitCamera : MonoBehaviour
         this.panedPosition = Vector2.zero;
     }
 
-    private void OnMultiDrag(Vector2 fingers)
+    private void OnMultiDrag(Vector2 delta)
     {
         // Only three or more fingers pan. LeanZoom handles two-finger pinches.
         if (LeanTouch.Fingers.Count >= 3)
         {
-            transform.Translate(new Vector2(fingers.x, -fingers.y));
+            transform.Translate(new Vector2(delta.x, -delta.y));
             // The countdown is reset on every pan frame, so it runs out timerTime after the last
             // pan movement, not after the first.
             this.timerTimeLeft = this.timerTime;
@@ -123,29 +123,29 @@ public class LeanOrbitCamera : MonoBehaviour
                 // z or along x.
                 if (transform.eulerAngles.y < 100 && transform.eulerAngles.y > 0)
                 {
-                    z = lookAtPos.z + (fingers.x * -1 * Sensitivity);
+                    z = lookAtPos.z + (delta.x * -1 * Sensitivity);
 
                     Debug.Log("Left Side Value - x:" + cameraX);
                 }
                 else if (transform.eulerAngles.y > -170 && transform.eulerAngles.y < 180)
                 {
                     Debug.Log("Front Side Values - x:" + cameraX + " z:" + cameraZ);
-                    x = lookAtPos.x + (fingers.x * -1 * Sensitivity);
+                    x = lookAtPos.x + (delta.x * -1 * Sensitivity);
                 }
                 else if (transform.eulerAngles.y > 290 && transform.eulerAngles.y < 360)
                 {
-                    x = lookAtPos.x + (fingers.x * -1 * Sensitivity);
+                    x = lookAtPos.x + (delta.x * -1 * Sensitivity);
                     Debug.Log("Back Side - x:" + cameraX + " z:" + cameraZ);
                 }
                 else if (transform.eulerAngles.y > 1 && transform.eulerAngles.y < 300)
                 {
-                    z = lookAtPos.z + (fingers.x * Sensitivity);
+                    z = lookAtPos.z + (delta.x * Sensitivity);
                     Debug.Log("Right Side - x:" + cameraX);
                 }
 
                 // Vertical finger movement always changes the look-at height, whatever the
                 // heading.
-                y = y - (fingers.y * Sensitivity);
+                y = y - (delta.y * Sensitivity);
                 lookAtPos = new Vector3(x, y, z);
 
                 //DisableEyeUI
@@ -182,7 +182,7 @@ public class LeanOrbitCamera : MonoBehaviour
         }
     }
 
-    private void OnSoloDrag(Vector2 fingers)
+    private void OnSoloDrag(Vector2 delta)
     {
         if (normalMovement)
         {
@@ -195,9 +195,9 @@ public class LeanOrbitCamera : MonoBehaviour
                 sensitvityAbs = sensitvityAbs * -1;
             }
 
-            Yaw += fingers.x * sensitvityAbs;
+            Yaw += delta.x * sensitvityAbs;
             Pitch = Mathf.Clamp(
-                Pitch - fingers.y * sensitvityAbs,
+                Pitch - delta.y * sensitvityAbs,
                 Y_ANGLE_MIN,
                 Y_ANGLE_MAX);
         }

@@ -107,26 +107,26 @@ public class LeanZoom : MonoBehaviour
 
     void Update()
     {
-        var mouse = Input.GetAxis("Mouse ScrollWheel");
+        var scroll = Input.GetAxis("Mouse ScrollWheel");
 
-        if (mouse < 0)
+        if (scroll < 0)
         {
             Debug.Log("Zoomed out");
-            if (mouse <= minZoom && Camera.main.fieldOfView < maxZoom)
+            if (scroll <= minZoom && Camera.main.fieldOfView < maxZoom)
             {
-                // mouse is negative here, so subtracting it widens the view. For example, -0.1
+                // scroll is negative here, so subtracting it widens the view. For example, -0.1
                 // adds 0.5 degrees.
-                Camera.main.fieldOfView -= mouse * 5;
+                Camera.main.fieldOfView -= scroll * 5;
                 increaseLeanSensitivity();
             }
         }
-        else if (mouse > 0)
+        else if (scroll > 0)
         {
             Debug.Log("Zoomed in");
             if (Camera.main.fieldOfView > minZoom)
             {
                 // A positive scroll narrows the view. For example, 0.1 removes 0.5 degrees.
-                Camera.main.fieldOfView -= mouse * 5;
+                Camera.main.fieldOfView -= scroll * 5;
                 decreaseLeanSensitivity();
             }
         }
