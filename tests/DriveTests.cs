@@ -170,6 +170,9 @@ public class DriveTests : Play
         Assert.Contains("Game lost", Log(() => Frame()));
         Assert.True(boat == null);
         Assert.Equal(Vector3.zero, Obj("BoatContaner").transform.position);
+        // The new scene spreads its coins in its first frame: the boat waits beyond their reach.
+        Obj("BoatContaner").transform.position = new Vector3(0, 0, 1000);
+        Frame();
         Assert.Equal(1, TakeCoin());
     }
 }
